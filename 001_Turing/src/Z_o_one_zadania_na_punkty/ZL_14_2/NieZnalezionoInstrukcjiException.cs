@@ -1,0 +1,5 @@
+namespace Turing;
+class NieZnalezionoInstrukcjiException : TuringException
+{
+    public NieZnalezionoInstrukcjiException() : base() { }
+}

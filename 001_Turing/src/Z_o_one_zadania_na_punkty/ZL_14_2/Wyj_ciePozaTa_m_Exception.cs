@@ -1,0 +1,5 @@
+namespace Turing;
+class WyjściePozaTaśmęException : TuringException
+{
+    public WyjściePozaTaśmęException() : base() { }
+}
