@@ -33,10 +33,10 @@ namespace Turing
             try
             {
                 ProgramTuring program = new ProgramTuring(File.ReadAllLines(args[0]));
-                var (taśma, stanGłowicy, położenieGłowicy) = analizujOpisStanuMaszyny(args[1]);
-                StanMaszyny stanMaszyny = new StanMaszyny { Taśma = taśma, StanGłowicy = stanGłowicy, PołożenieGłowicy = położenieGłowicy };
+                var opis = analizujOpisStanuMaszyny(args[1]);
+                StanMaszyny stanMaszyny = new StanMaszyny { Taśma = opis.taśma, StanGłowicy = opis.stanGłowicy, PołożenieGłowicy = opis.położenieGłowicy };
                 Console.WriteLine(program);
-                Console.WriteLine(pobierzŁańcuchOznaczającyStanMaszyny((taśma, stanGłowicy, położenieGłowicy)));
+                Console.WriteLine(pobierzŁańcuchOznaczającyStanMaszyny(opis));
                 ProgramTuring.Wykonaj(stanMaszyny, program, (stary, nowy) =>
                     Console.WriteLine(pobierzŁańcuchOznaczającyStanMaszyny((nowy.Taśma, nowy.StanGłowicy, nowy.PołożenieGłowicy))));
             }
