@@ -208,7 +208,7 @@ namespace Turing
                 cinta.Clear();
                 cinta.Add(0);
             }
-            foreach (var n in (from s in txt.Split(new char[] { ' ', ',' }) select int.Parse(s)))
+            foreach (var n in (from s in txt.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries) select int.Parse(s)))
             {
                 for (int i = 0; i < n; i++) cinta.Add(1);
                 cinta.Add(0);
@@ -305,7 +305,7 @@ namespace Turing
             int n = 0;
             BigInteger bignum = 0;
             bool haynum = false;
-            int i = cinta.IndexOf(1) - 1;
+            int i = Math.Max(cinta.IndexOf(1), 0) - 1;
             while (i < pos)
             {
                 i++;

@@ -97,11 +97,15 @@ namespace MaquinaPruebas
             Assert.AreEqual("011011101000", string.Concat(maq.cinta));
             maq.pos = maq.cinta.Count;
             Assert.AreEqual("2,3,1", maq.Cinta2Unario());
+            maq.Unario2Cinta("2, 3");
+            Assert.AreEqual("0110111000", string.Concat(maq.cinta));
 
             maq.General2Cinta("6,9;2,");
             Assert.AreEqual("10100" + "110" + "100010" + "1110" + "100" + "110" + "00", string.Concat(maq.cinta));
             maq.pos = maq.cinta.LastIndexOf(1);
             Assert.AreEqual("6,9;2,", maq.Cinta2General());
+            maq.General2Cinta("0");     // cinta sin ninguna celda 1
+            Assert.AreEqual("0", maq.Cinta2General());
 
             maq.UniversalU2Cinta("177642 3");
             Assert.AreEqual(NUM_SUMA_UNO + "110111110" + "1110" + "00", string.Concat(maq.cinta));

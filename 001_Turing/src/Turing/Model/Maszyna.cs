@@ -126,6 +126,7 @@ namespace Turing.Model
                 catch (WyjściePozaTaśmęException)
                 {
                     dodajOstrzeżenie("Wyjście poza taśmę. Instrukcja nie została wykonana");
+                    hasNext = false;
                 }
                 catch (TuringException)
                 {

@@ -106,7 +106,7 @@ namespace Turing
                         this.wyświetlStan();
                     }
                     catch (NieZnalezionoInstrukcjiException) { Console.Error.WriteLine("Nie znaleziono instrukcji. Koniec programu"); CzyDzialaPetla = false; }
-                    catch (WyjściePozaTaśmęException) { Console.Error.WriteLine("Wyjście poza taśmę. Instrukcja nie została wykonana"); }
+                    catch (WyjściePozaTaśmęException) { Console.Error.WriteLine("Wyjście poza taśmę. Instrukcja nie została wykonana"); CzyDzialaPetla = false; }
                     catch (TuringException) { Console.Error.WriteLine("Inny błąd związany z działaniem maszyny Turingi"); }
                     catch (Exception e) { Console.Error.WriteLine("Inny błąd: " + e.Message); }
                 } while (CzyDzialaPetla);
