@@ -242,7 +242,7 @@ namespace Turing
                 {
                     if (bignum != "")
                     {
-                        var sbin = ((BigInteger)System.Numerics.BigInteger.Parse(bignum)).ToBin();
+                        var sbin = BigInteger.Parse(bignum).ToBin();
                         foreach (var c2 in sbin) cinta.AddRange(dic[c2]);
                         bignum = "";
                     }
@@ -253,7 +253,7 @@ namespace Turing
             }
             if (bignum != "")
             {
-                var sbin = ((BigInteger)System.Numerics.BigInteger.Parse(bignum)).ToBin();
+                var sbin = BigInteger.Parse(bignum).ToBin();
                 foreach (var c2 in sbin) cinta.AddRange(dic[c2]);
             }
             cinta.Add(0);
@@ -268,7 +268,7 @@ namespace Turing
         {
             // txt ~ nmaq x,a,b,anm
             var txt_U = txt.Split(new char[] { ' ', ',' });
-            var snum = ((BigInteger)System.Numerics.BigInteger.Parse(txt_U[0])).ToBin();
+            var snum = BigInteger.Parse(txt_U[0]).ToBin();
             // ya se puede crear la cinta
             cinta.Clear();
             cinta.AddRange((from ch in snum + "110111110" select ch - '0'));
@@ -279,7 +279,7 @@ namespace Turing
         {
             // txt ~ nmaq x,a,b,anm
             var txt_U = txt.Split(new char[] { ' ', ',' });
-            var snum = ((BigInteger)System.Numerics.BigInteger.Parse(txt_U[0])).ToBin();
+            var snum = BigInteger.Parse(txt_U[0]).ToBin();
             // ya se puede crear la cinta
             cinta.Clear();
             cinta.AddRange((from ch in snum + "110111110" select ch - '0'));
@@ -374,7 +374,7 @@ namespace Turing
 
         public bool Num2Tabla(string snum)
         {
-            var dat = ("110" + ((BigInteger)System.Numerics.BigInteger.Parse(snum)).ToBin() + "11").Split('0').Select((c) => c.Length).ToArray();
+            var dat = ("110" + BigInteger.Parse(snum).ToBin() + "11").Split('0').Select((c) => c.Length).ToArray();
             int n = dat.Length;
             if (dat.Max() > 4 || dat[n - 1] < 2) return false;
 
