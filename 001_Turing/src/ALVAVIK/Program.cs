@@ -7,8 +7,7 @@ namespace ALVAVIK
     {
         static void wyświetlStan(object sender, Turing.Model.Maszyna.StateChangedEventArgs e)
         {
-            string opisStanu = e.OpisStanu;
-            Console.WriteLine(opisStanu);
+            Console.WriteLine(e.OpisStanu);
             if (e.OstatniaInstrukcja != null)
                 Console.WriteLine("Wykonano instrukcję: " + e.OstatniaInstrukcja);
         }

@@ -149,8 +149,7 @@ namespace Turing.Model
         {
             if (StateChanged != null)
             {
-                string obecnyStan = ToString();
-                StateChanged(this, new StateChangedEventArgs { OpisStanu = obecnyStan, OstatniaInstrukcja = ostatniaInstrukcja });
+                StateChanged(this, new StateChangedEventArgs { OpisStanu = ToString(), OstatniaInstrukcja = ostatniaInstrukcja });
             }
         }
 

@@ -35,8 +35,7 @@ namespace Turing.Model
 
         public LiniaProgramu ZnajdźLinię(char bieżącyStanGłowicy, char bieżącyStanKomórki)
         {
-            LiniaProgramu liniaProgramu = LinieProgramu.First(l => l.CzyZgodna(bieżącyStanGłowicy, bieżącyStanKomórki));
-            return liniaProgramu;
+            return LinieProgramu.First(l => l.CzyZgodna(bieżącyStanGłowicy, bieżącyStanKomórki));
         }
 
         public static StanMaszyny[] Wykonaj(StanMaszyny początkowyStanMaszyny, ProgramTuring program, Action<StanMaszyny, StanMaszyny> callback)
